@@ -133,11 +133,12 @@ public partial class ReelControllerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Collect during the hi/lo stage pays the current trail value through CashTrailWin.
+    /// Collect during the hi/lo stage or the Cash Trail feature pays the current trail value through
+    /// CashTrailWin.
     /// </summary>
     public void CollectCashTrail()
     {
-        if (GameControllerScript.gameState == "CashTrailHiLo")
+        if (GameControllerScript.gameState == "CashTrailHiLo" || GameControllerScript.gameState == "CashTrail")
         {
             FruitsCashTrail();
             SoundEffectsHelper.Instance.StopGambleMusic();
@@ -828,7 +829,7 @@ public partial class ReelControllerScript : MonoBehaviour
             SuperHoldResetVariables();
         }
 
-        if (GameControllerScript.gameState == "ReelSkillv2" || GameControllerScript.gameState == "ReelSkillv2Start")
+        if (GameControllerScript.gameState == "ReelSkill" || GameControllerScript.gameState == "ReelSkillv2" || GameControllerScript.gameState == "ReelSkillv2Start")
         {
             reelSkillStopped = true;
         }
@@ -1150,7 +1151,7 @@ public partial class ReelControllerScript : MonoBehaviour
         
         if (GameControllerScript.gameState == "HiddenCash")
         {
-            addToBank = hiddenCash1;
+            addToBank = hiddenCash3;
             SoundEffectsHelper.Instance.WinCashSound();
             GameControllerScript.gameState = "AddToBank";
         }

@@ -900,8 +900,7 @@ public partial class ReelControllerScript : MonoBehaviour {
 		if (trailController.superFeature)
 		{
 			// Range is exclusive at the top: the super feature gives 4 to 7 and the normal feature
-			// gives 1 to 6. Amounts 1 and 2 set no stop, so the previous pickAWinReelPos stays in
-			// use.
+			// gives 1 to 6.
 			pickAWinAmount = UnityEngine.Random.Range (4,8);	
 		}
 		else
@@ -910,6 +909,14 @@ public partial class ReelControllerScript : MonoBehaviour {
 		}
 
 
+		if (pickAWinAmount == 1)
+		{
+			pickAWinReelPos = 4;
+		}
+		if (pickAWinAmount == 2)
+		{
+			pickAWinReelPos = 1;
+		}
 		if (pickAWinAmount == 3)
 		{
 			pickAWinReelPos = 5;
