@@ -673,8 +673,8 @@ public partial class ReelControllerScript : MonoBehaviour {
         nudgesTitleImage = NudgesTitleImage.GetComponent<Image>();
         nudgesTitleImage.color = redDark;
         
-        // PlayerPrefs returns 0 when a key has never been saved, so a first run starts with a high
-        // score and jackpot count of zero. The high score is saved as a float, so it is read as one. Both are written to static fields on
+        // PlayerPrefs.GetInt returns 0 when a key has never been saved, so a first run starts with
+        // a high score and jackpot count of zero. Both are written to static fields on
         // GameControllerScript, so they are shared across every instance of that class.
         GameControllerScript.highScore = PlayerPrefs.GetFloat("HighScore");
         GameControllerScript.totalJackpots = PlayerPrefs.GetInt("TotalJackpots");

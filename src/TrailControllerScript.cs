@@ -152,6 +152,9 @@ public class TrailControllerScript : MonoBehaviour
     {
         superFeature = invincible;
         SoundEffectsHelper.Instance.PlayFeatureMusic();
+        // The trail is spent on the board, so a nudge feature's trail check cannot start it again.
+        GameControllerScript.trail1 = 0;
+        reelController.CheckTrailLights();
 
         switch (featureStates[litFeature])
         {

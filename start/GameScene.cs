@@ -83,12 +83,12 @@ public class GameScene
         {
             if (field.FieldType == typeof(GameObject))
             {
-                field.SetValue(script, Object(field.Name));
+                field.SetValue(script, SceneObject(field.Name));
             }
             else if (field.FieldType == typeof(GameObject[]))
             {
                 int length = arrayLengths.TryGetValue(field.Name, out int l) ? l : 26;
-                field.SetValue(script, Enumerable.Range(0, length).Select(i => Object(field.Name + "[" + i + "]")).ToArray());
+                field.SetValue(script, Enumerable.Range(0, length).Select(i => SceneObject(field.Name + "[" + i + "]")).ToArray());
             }
             else if (field.FieldType == typeof(AudioClip))
             {
@@ -110,7 +110,7 @@ public class GameScene
     /// texts, buttons, canvases, groups, the toggle, the main camera, the reels' sprites or an
     /// image.
     /// </summary>
-    GameObject Object(string name)
+    GameObject SceneObject(string name)
     {
         if (name.Contains("Camera"))
         {

@@ -271,14 +271,22 @@ public class FeatureBoardTests : SceneTest
     }
 
     [Fact]
-    public void RandomNudges_StartSetsOneToFiveNudges()
+    public void RandomNudges_StartSetsOneToFiveNudgesThatEndWithoutRestartingTheTrail()
     {
-        BoardLandsOn(13);
+        BoardLandsOn(13, 104);
         Assert.Equal("RandomNudges", State);
         Assert.Equal("RANDOM NUDGES", Lcd);
+        SetReels(2, 8, 13);
         Run("wait 1", "start");
         Assert.Equal("Nudges", State);
         Assert.InRange(GameControllerScript.nudges, 1, 5);
+
+        while (GameControllerScript.nudges > 0)
+        {
+            Run("hold 1", "wait 0.5");
+        }
+        Run("wait 2");
+        Assert.StartsWith("Idle", State);
     }
 
     [Fact]
