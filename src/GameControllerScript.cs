@@ -430,6 +430,12 @@ public class GameControllerScript : MonoBehaviour
             appOpens = 0;
         }
 
+        //Game mode, Unlimited until one is saved:
+        if (PlayerPrefs.HasKey("GameMode"))
+        {
+            gameModeInt = PlayerPrefs.GetInt("GameMode");
+        }
+
         //Ad counter:
         showAdCounter = PlayerPrefs.GetFloat("ShowAdCounter");
 

@@ -1138,7 +1138,9 @@ public partial class ReelControllerScript : MonoBehaviour {
 			lcdText.text = "STOP THE FIRST REEL";
 			reelSkillTimer = reelSkillTimer + (Time.deltaTime * 100);
 						
-			if (reelSkillStopped) {
+			// As in ReelSkill, the stop is taken only on an even step count, with reel 1 on a
+			// whole symbol.
+			if (reelSkillStopped && reelSkillCount % 2 == 0) {
 				reelSkillStarted = true;
 				reelSkillStopped = false;
 				reelSkillCount = 0;
@@ -1147,6 +1149,7 @@ public partial class ReelControllerScript : MonoBehaviour {
 				reelSkillTimer = 0;
 				if (currentSpin1 < nudgeLength) {
 					MoveReel1();
+					reelSkillCount++;
 					currentSpin1++;
 				}
 				// currentSpin1 is cleared straight after the move, so each tick moves exactly one
@@ -1172,7 +1175,7 @@ public partial class ReelControllerScript : MonoBehaviour {
 				}
 			} else {
 				reelSkillTimer = reelSkillTimer + (Time.deltaTime * 6);
-				if (reelSkillStopped) {
+				if (reelSkillStopped && reelSkillCount % 2 == 0) {
 					GoToIdleNoHoldNudges ();
 					CheckWin ();
 				} else if (reelSkillTimer > 1) {
@@ -1321,9 +1324,9 @@ public partial class ReelControllerScript : MonoBehaviour {
 			}
 		}
 
-		if (GameControllerScript.gameState == "Idle" || GameControllerScript.gameState == "IdleHold") {
-			// An ad is shown only from an idle state, after more than 100 counts. The game is
-			// saved before the ad.
+		if (GameControllerScript.gameState == "Idle" || GameControllerScript.gameState == "IdleHold" || GameControllerScript.gameState == "StartScreen" || GameControllerScript.gameState == "GameOver") {
+			// An ad is shown from the states where a spin waits for it, after more than 100
+			// counts. The game is saved before the ad.
 			if (gameController.showAdCounter > 100) {
 				gameController.showAdCounter = 0;
 				gameController.SaveGame ();
@@ -1583,11 +1586,11 @@ public partial class ReelControllerScript : MonoBehaviour {
 				
 				// Draws 1..100. The thresholds that follow run in ascending order, so the last one
 				// that matches wins. Example: cashTrail 7 means only a draw above 80 (20 in 100)
-				// forces a win.
+				// leaves the gamble fair; any other draw forces a loss.
 				cashTrailHiLoRandom = UnityEngine.Random.Range (1, 101);
 
-				// cashTrail is never negative here, so this sets the default to a forced win.
-				// Trails below 4 always have the losing-roll rerolls disabled.
+				// cashTrail is never negative here, so this sets the default to a fair gamble.
+				// Trails below 4 always have the winning-roll rerolls disabled.
 				if (cashTrail >= 0) {
 					cashTrailHiLoWinBool = true;
 				}
@@ -1619,8 +1622,8 @@ public partial class ReelControllerScript : MonoBehaviour {
 						cashTrailHiLoWinBool = false;
 					}
 				}
-				// A draw that would lose is rerolled with SpinningHiLo while cashTrailHiLoWinBool
-				// is false. A previous card of 1 (for hi) or 12 (for lo) cannot be beaten, so
+				// A draw that would win is rerolled with SpinningHiLo while cashTrailHiLoWinBool
+				// is false. A previous card of 1 (for hi) or 12 (for lo) cannot lose, so
 				// those cases fall through to CheckHiLoWin.
 				if (gambleHi == true && hiLoNumber >= previousHiLoNumber && previousHiLoNumber != 1 && cashTrailHiLoWinBool == false) {
 					SpinningHiLo ();

@@ -926,7 +926,11 @@ public partial class ReelControllerScript : MonoBehaviour
                 lcdText.text = repeatNoText[repeatTextRandom];
                 GameControllerScript.jackpotRepeat = false;
                 SoundEffectsHelper.Instance.LoseSound();
-                GameControllerScript.gameState = "Idle";
+                GoToIdleNoHoldNudges();
+                if (jackpotWonBool == true) {
+                    gameController.ShowFBShareJPCanvas ();
+                    jackpotWonBool = false;
+                }
             }
         }
 

@@ -1116,6 +1116,8 @@ public partial class ReelControllerScript : MonoBehaviour {
         autoNudgeButton.image.color = redDark;
         startButtonText.text = "START";
         trailController.ClearFeatureLights();
+        // Every end of the two-way nudges arrives here.
+        nudgingUpAndDown = false;
         idleStartTimer = 0;
         hadNudges = true;
 

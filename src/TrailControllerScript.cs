@@ -85,15 +85,17 @@ public class TrailControllerScript : MonoBehaviour
             {
                 featureStartTimer = 0;
                 // Only an exchange (trail1 of 100 or more) keeps its hi/lo step in the cash trail,
-                // so only then is the last lamp, Cash Trail, in the run.
+                // so only then is the last lamp, Cash Trail, in the run: for steps 2 to 8, which
+                // can still be gambled (step 9 tops the trail).
                 int lamps = featureLight.Length;
-                if (GameControllerScript.trail1 < 100)
+                if (GameControllerScript.trail1 < 102 || GameControllerScript.trail1 > 108)
                 {
                     lamps = lamps - 1;
                 }
+                // randomNumber decides the invincible start alone; the first lamp has its own draw.
                 if (numberOfMoves == 0)
                 {
-                    litFeature = randomNumber % lamps;
+                    litFeature = Random.Range(0, lamps);
                 }
                 else
                 {
@@ -168,6 +170,7 @@ public class TrailControllerScript : MonoBehaviour
                 break;
             case "ReelSkillv2Start":
                 reelController.reelSkillStopped = false;
+                reelController.reelSkillCount = 0;
                 break;
             case "SkillCash":
                 reelController.skillCashWinAmount = 1;
@@ -187,6 +190,8 @@ public class TrailControllerScript : MonoBehaviour
             case "StepToNearestWinStart":
                 stepToNearestWin = true;
                 GameControllerScript.nudges = 0;
+                // The last auto nudge's target is stale: the best win is worked out afresh.
+                reelController.CheckBestWin();
                 break;
             case "NudgeTimer":
                 nudgeTimerBool = true;
@@ -244,7 +249,6 @@ public class TrailControllerScript : MonoBehaviour
         reelController.CheckTrailLights();
         nudgeTimerBool = false;
         stepToNearestWin = false;
-        reelController.nudgingUpAndDown = false;
         reelController.GoToIdleNoHoldNudges();
     }
 

@@ -21,6 +21,9 @@ public class GameScene
     readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
     readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
     readonly Color lit = new Color(1, 0, 0);
+    static readonly string[] music = { "NudgeMusic", "FeatureMusic", "GambleMusic" };
+    /// <summary>The texts the status shows under their own headings.</summary>
+    static readonly string[] shownTexts = { "LCDText", "PlaysText", "BankText", "HiLoText" };
 
     /// <summary>How many objects each inspector array holds; the reels and their icons hold 26.</summary>
     static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
@@ -31,9 +34,9 @@ public class GameScene
     public GameScene()
     {
         PlayerLoop.Clear();
-        foreach (string music in new[] { "NudgeMusic", "FeatureMusic", "GambleMusic" })
+        foreach (string source in music)
         {
-            new GameObject(music).AddComponent<AudioSource>();
+            new GameObject(source).AddComponent<AudioSource>();
         }
         objects["Camera"] = new GameObject("Main Camera");
         objects["Camera"].AddComponent<Camera>();
@@ -149,8 +152,13 @@ public class GameScene
             + " | bank £" + GameControllerScript.bank.ToString("0.##", CultureInfo.InvariantCulture) + " | line " + string.Join(" ", Line())
             + " | nudges " + GameControllerScript.nudges + " | hi/lo " + Get<Text>("HiLoText").text
             + " | trail " + Lamps("FeatureTrail") + " | cash trail " + Lamps("CashTrail") + " | board " + Lamps("FeatureLight")
-            + " | panels: " + string.Join(", ", OpenPanels());
+            + " | panels: " + string.Join(", ", OpenPanels()) + " | texts: " + string.Join(", ", Texts()) + " | music: "
+            + string.Join(", ", music.Where(source => GameObject.Find(source).GetComponent<AudioSource>().isPlaying));
     }
+
+    /// <summary>The scene's other texts that are on and not empty, by name.</summary>
+    IEnumerable<string> Texts() => objects.Where(o => !shownTexts.Contains(o.Key) && o.Value.GetComponent<Text>()?.enabled == true && o.Value.GetComponent<Text>().text != "")
+        .Select(o => o.Key + " \"" + o.Value.GetComponent<Text>().text + "\"");
 
     /// <summary>
     /// One typed command: a button press, calling what the scene wires to that button (each
@@ -219,14 +227,14 @@ public class GameScene
                 GUILayout.typedText = null;
                 GUILayout.pressedButton = null;
                 break;
-            case "wait":
-                for (int frame = (int)Math.Round(double.Parse(argument, CultureInfo.InvariantCulture) * 30); frame > 0; frame--)
+            case "wait" when double.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds):
+                for (int frame = (int)Math.Round(seconds * 30); frame > 0; frame--)
                 {
                     PlayerLoop.Frame();
                 }
                 break;
-            case "seed":
-                UnityEngine.Random.InitState(int.Parse(argument));
+            case "seed" when int.TryParse(argument, out int seed):
+                UnityEngine.Random.InitState(seed);
                 break;
             case "quit":
                 return false;

@@ -12,32 +12,40 @@ public class FeatureBoardTests : SceneTest
     static bool IsLine(int[] line) => line[0] == line[1] && line[1] == line[2];
 
     [Fact]
-    public void Board_RunsItsLightTenMovesAndStartsTheFeatureOnTheLitLamp()
+    public void Board_AnInvincibleStartRunsTheLightTenMovesToASuperFeature()
     {
         GameControllerScript.trail1 = 9;
+        // The start draws the spin a win amount, then 100 for invincible; the first lamp lit is 8.
+        SeedSoThat(() => UnityEngine.Random.Range(1, 10) > 0 && UnityEngine.Random.Range(1, 101) == 100 && UnityEngine.Random.Range(0, 15) == 8);
         reel.StartFeatureBoard();
-        board.randomNumber = 22;
-        board.invincible = true;
+        Assert.True(board.invincible);
         Assert.True(WaitUntil(() => board.numberOfMoves == 1, 1));
-        Assert.Equal(".......#........", scene.Lamps("FeatureLight"));
+        Assert.Equal("........#.......", scene.Lamps("FeatureLight"));
 
         Assert.True(WaitUntil(() => State != "StartFeatureAnim", 3));
         Assert.Equal(10, board.numberOfMoves);
-        Assert.Equal("PickAWinStart", State);
-        Assert.Equal(".#..............", scene.Lamps("FeatureLight"));
+        Assert.Equal("WinSeriesStart", State);
+        Assert.Equal("..#.............", scene.Lamps("FeatureLight"));
         Assert.True(board.superFeature);
         Assert.True(GameObject.Find("FeatureMusic").GetComponent<AudioSource>().isPlaying);
+
+        // The super Blood Lust banks a total past 50, the plain one past 30.
+        Assert.True(WaitFor("AddToBank", 120));
+        Assert.True(reel.addToBank > 50);
     }
 
     [Fact]
-    public void Board_EnteredFromTheFeatureTrailSkipsTheCashTrailLamp()
+    public void Board_RunsTheCashTrailLampOnlyForAnExchangedStepThatCanStillBeGambled()
     {
-        GameControllerScript.trail1 = 11;
-        reel.StartFeatureBoard();
-        board.randomNumber = 6;
-        board.invincible = false;
-        Assert.True(WaitUntil(() => State != "StartFeatureAnim", 3));
-        Assert.Equal("SpinAWinStart", State);
+        foreach (int trail1 in new[] { 11, 109 })
+        {
+            GameControllerScript.trail1 = trail1;
+            reel.StartFeatureBoard();
+            // With the Cash Trail lamp in the run, this first lamp would end on it.
+            SeedSoThat(() => UnityEngine.Random.Range(0, 16) == 6);
+            Assert.True(WaitUntil(() => State != "StartFeatureAnim", 3));
+            Assert.NotEqual("CashTrail", State);
+        }
     }
 
     [Fact]
@@ -122,13 +130,18 @@ public class FeatureBoardTests : SceneTest
     {
         BoardLandsOn(6);
         Assert.Equal("ReelSkillv2Start", State);
-        Run("wait 0.5", "start", "wait 0.1");
-        Assert.Equal("ReelSkillv2", State);
+        // A press between two symbols is taken once the reels stand on whole symbols.
+        Assert.True(WaitUntil(() => !OnGrid(1), 1));
+        Run("start");
+        Assert.True(WaitFor("ReelSkillv2", 1));
         Assert.Equal("STOP THE REELS TO WIN", Lcd);
+        Assert.True(OnGrid(1));
         int reel1 = scene.Position(1);
-        Run("wait 0.5", "start", "wait 0.1");
-        Assert.DoesNotContain("ReelSkill", State);
+        Assert.True(WaitUntil(() => !OnGrid(2), 1));
+        Run("start");
+        Assert.True(WaitUntil(() => !State.Contains("ReelSkill"), 1));
         Assert.Equal(reel1, scene.Position(1));
+        Assert.True(OnGrid(1) && OnGrid(2) && OnGrid(3));
     }
 
     [Fact]
@@ -192,14 +205,25 @@ public class FeatureBoardTests : SceneTest
         Assert.Equal(reel.twoWayNudgesAmount + 2, GameControllerScript.nudges);
         Assert.True(reel.nudgingUpAndDown);
         Assert.True(GameObject.Find("NudgeMusic").GetComponent<AudioSource>().isPlaying);
+
+        // Used up, they end: a later nudge goes one way again.
+        SetReels(2, 5, 8);
+        GameControllerScript.nudges = 1;
+        Run("hold 1", "wait 0.5");
+        Assert.StartsWith("Idle", State);
+        Assert.False(reel.nudgingUpAndDown);
     }
 
     [Fact]
     public void NearestWin_NudgesToTheNearestWinAndPaysIt()
     {
+        // 3 3 3 is 2 nudges down and 1 1 1 is 30, the target of an earlier auto nudge.
+        SetReels(5, 14, 16);
+        SetPrivate("autoNudgeAmount", 1);
         BoardLandsOn(10);
         Assert.True(WaitFor("AddToBank", 10));
-        Assert.True(IsLine(scene.Line()));
+        Assert.Equal(new[] { 3, 3, 3 }, scene.Line());
+        Assert.Equal(reel.winValue3, reel.addToBank);
         Assert.False(board.stepToNearestWin);
     }
 
@@ -309,8 +333,8 @@ public class FeatureBoardTests : SceneTest
         HeldSpin(5, 5, 5);
         SetPrivate("hiLoNumber", 1);
         Run("hi", "wait 2", "start");
-        board.randomNumber = (15 - 9) + 16;
         board.invincible = false;
+        SeedSoThat(() => UnityEngine.Random.Range(0, 16) == 6);
         Assert.True(WaitUntil(() => State != "StartFeatureAnim", 3));
         Assert.Equal("CashTrail", State);
         Run("wait 0.1");

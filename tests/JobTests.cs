@@ -52,7 +52,7 @@ public class JobTests : SceneTest
 
         // The bounce ends with every symbol back on the 100-unit grid.
         Run("wait 1");
-        Assert.All(Enumerable.Range(0, 26), i => Assert.Equal(0, (scene.Get<SpriteRenderer>("reel3[" + i + "]").transform.position.y + 580) % 100));
+        Assert.True(OnGrid(3));
     }
 
     [Fact]
@@ -91,6 +91,27 @@ public class JobTests : SceneTest
     }
 
     [Fact]
+    public void HiLo_IsFairBelowStepFourAndMostWinsAreRerolledAwayFromStepEight()
+    {
+        int[] wins = new int[9];
+        foreach (int step in new[] { 3, 8 })
+        {
+            for (int gamble = 0; gamble < 40; gamble++)
+            {
+                SetPrivate("cashTrail", step);
+                SetPrivate("hiLoNumber", 6);
+                State = "CashTrailHiLo";
+                Run("hi");
+                Assert.True(WaitUntil(() => State != "HiLoSpinningReel", 2));
+                wins[step] += (int)Private("cashTrail") == step + 1 ? 1 : 0;
+            }
+        }
+        // A fair hi from 6 wins 6 in 11 (a tie is drawn again); at step 8, 95 in 100 wins are rerolled.
+        Assert.InRange(wins[3], 14, 30);
+        Assert.InRange(wins[8], 0, 8);
+    }
+
+    [Fact]
     public void Exchange_TradesTheHiLoStepForTheFeatureBoard()
     {
         HeldSpin(5, 5, 5);
@@ -119,6 +140,23 @@ public class JobTests : SceneTest
         SeedSoThat(() => UnityEngine.Random.Range(1, 101) > 80);
         Run("start");
         Assert.Equal("JackpotAnim", State);
+    }
+
+    [Fact]
+    public void Jackpot_RefusedRepeatGoesBackToTheReelsSavesAndShowsTheSharePanel()
+    {
+        BoardLandsOn(7);
+        reel.skillCashWinAmount = 9;
+        State = "SkillCashWinPause";
+        Assert.True(WaitFor("JackpotRepeat", 30));
+        SeedSoThat(() => UnityEngine.Random.Range(1, 101) <= 80);
+        Run("start", "wait 1");
+        Assert.Equal("Idle", State);
+        Assert.Equal("Reel", GameControllerScript.currentCanvas);
+        Assert.Equal(new[] { "FBShareJPCanvas" }, scene.OpenPanels());
+
+        Restart();
+        Assert.Equal(reel.winValue10, GameControllerScript.bank);
     }
 
     [Fact]
@@ -255,7 +293,7 @@ public class JobTests : SceneTest
         Assert.Equal("New High Score! £40", scene.Get<Text>("GameOverHighScoreText").text);
 
         Restart();
-        GameControllerScript.gameModeInt = 1;
+        Assert.Equal("GAME MODE: CHALLENGE", scene.Get<Text>("ModeText").text);
         GameControllerScript.bank = 10;
         State = "GoToGameOver";
         Run("wait 0.1");
@@ -332,9 +370,14 @@ public class JobTests : SceneTest
         string program = Path.Combine(AppContext.BaseDirectory, "FruitMachine.dll");
         File.Delete(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
 
-        string first = RunProgram(program, "start\nwait 4\nquit\n");
+        // A bad number is a typing mistake; the screen's other texts and the music show.
+        string first = RunProgram(program, "wait x\nseed\nstart\nwait 4\npress StartTimer\npress PlayNudgesMusic\nwait 1\nquit\n");
         Assert.Contains("Camera rect: x 0, y 0.1, width 1, height 0.8", first);
+        Assert.Equal(3, first.Split("commands: start").Length);
         Assert.Contains("[Spinning] LCD \"\" | plays 19", first);
+        Assert.Contains("ModeText \"GAME MODE: UNLIMITED\"", first);
+        Assert.Contains("TimerText \"7:", first);
+        Assert.Contains("| music: NudgeMusic", first);
 
         string second = RunProgram(program, "quit\n");
         Assert.Contains("[StartScreen] LCD \"\" | plays 19", second);
@@ -385,7 +428,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Ads_ShowFromIdleOnceTheCounterPassesHundredAndSpinsWaitTillThen()
+    public void Ads_ShowOnceTheCounterPassesHundredAndSpinsWaitTillThen()
     {
         scene.gameController.showAdCounter = 101;
         Run("start");
@@ -397,6 +440,15 @@ public class JobTests : SceneTest
         Assert.True(WaitUntil(() => output.ToString().Contains("Ad: shown"), 5));
         Assert.Equal(0, scene.gameController.showAdCounter);
         Assert.Equal(0, PlayerPrefs.GetFloat("ShowAdCounter"));
+
+        // The spin that passes 100 may be the last play: the ad comes at game over too.
+        foreach (string waiting in new[] { "GameOver", "StartScreen" })
+        {
+            scene.gameController.showAdCounter = 101;
+            State = waiting;
+            Run("wait 0.1");
+            Assert.Equal(0, scene.gameController.showAdCounter);
+        }
     }
 
     [Fact]

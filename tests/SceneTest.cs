@@ -111,18 +111,22 @@ public abstract class SceneTest
     }
 
     /// <summary>
-    /// Starts the feature board the first-commit way and sets its random number so that it lands
-    /// on the lamp: the first lamp lit is randomNumber modulo the lamps in the run, then nine moves.
+    /// Starts the feature board the first-commit way, not invincible, and seeds the first lamp's
+    /// draw so that the board lands on the lamp: the first lamp lit is a draw over the lamps in
+    /// the run, then nine moves.
     /// </summary>
     protected void BoardLandsOn(int lamp, int trail1 = 9)
     {
         GameControllerScript.trail1 = trail1;
         reel.StartFeatureBoard();
-        int lamps = trail1 >= 100 ? 16 : 15;
-        board.randomNumber = (lamp - 9 + lamps) % lamps + lamps;
         board.invincible = false;
+        int lamps = trail1 >= 102 && trail1 <= 108 ? 16 : 15;
+        SeedSoThat(() => UnityEngine.Random.Range(0, lamps) == (lamp - 9 + lamps) % lamps);
         Assert.True(WaitUntil(() => State != "StartFeatureAnim", 3));
     }
+
+    /// <summary>Whether every symbol of the reel stands on the 100-unit grid, a whole symbol on the line.</summary>
+    protected bool OnGrid(int reel) => Enumerable.Range(0, 26).All(i => (scene.Get<SpriteRenderer>("reel" + reel + "[" + i + "]").transform.position.y + 580) % 100 == 0);
 
     protected Canvas Panel(string name) => scene.Get<Canvas>(name);
 
