@@ -370,8 +370,9 @@ public class JobTests : SceneTest
         string program = Path.Combine(AppContext.BaseDirectory, "FruitMachine.dll");
         File.Delete(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
 
-        // A bad number is a typing mistake; the screen's other texts and the music show.
-        string first = RunProgram(program, "wait x\nseed\nstart\nwait 4\npress StartTimer\npress PlayNudgesMusic\nwait 1\nquit\n");
+        // A bad number is a typing mistake; the screen's other texts and the music show. The seed keeps
+        // the spin a plain loss, ended less than 3 s before the timer starts, so idle has not hidden it yet.
+        string first = RunProgram(program, "wait x\nseed\nseed 1\nstart\nwait 3\npress StartTimer\npress PlayNudgesMusic\nwait 1\nquit\n");
         Assert.Contains("Camera rect: x 0, y 0.1, width 1, height 0.8", first);
         Assert.Equal(3, first.Split("commands: start").Length);
         Assert.Contains("[Spinning] LCD \"\" | plays 19", first);
