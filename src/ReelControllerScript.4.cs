@@ -1116,7 +1116,7 @@ public partial class ReelControllerScript : MonoBehaviour {
         autoNudgeButton.image.color = redDark;
         startButtonText.text = "START";
         trailController.ClearFeatureLights();
-        // Every end of the two-way nudges arrives here.
+        // The two-way nudges end here, or at the next board when their win is gambled and exchanged.
         nudgingUpAndDown = false;
         idleStartTimer = 0;
         hadNudges = true;

@@ -673,6 +673,8 @@ public partial class ReelControllerScript : MonoBehaviour
         FruitsWhite(); 
         trailController.numberOfMoves = 0; 
         spinsWithoutFeature = 0; 
+        // A two-way win gambled and exchanged arrives here still nudging both ways.
+        nudgingUpAndDown = false;
         startButtonText.text = "START"; 
         SoundEffectsHelper.Instance.StopGambleMusic(); 
         gameController.ShowFeatureBoardCanvas(); 

@@ -228,6 +228,17 @@ public class FeatureBoardTests : SceneTest
     }
 
     [Fact]
+    public void NearestWin_CountsOneWayThoughAnEarlierTwoWayWinWasGambledAndExchanged()
+    {
+        // 2 6 3 nudges down to 4 4 4; counted both ways it would go up to 2 2 2.
+        SetReels(2, 6, 3);
+        reel.nudgingUpAndDown = true;
+        BoardLandsOn(10);
+        Assert.True(WaitFor("AddToBank", 10));
+        Assert.Equal(new[] { 4, 4, 4 }, scene.Line());
+    }
+
+    [Fact]
     public void NudgeTimer_GivesFiveTimedNudgesAndAWinPays()
     {
         BoardLandsOn(11);
