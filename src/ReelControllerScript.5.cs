@@ -1215,9 +1215,9 @@ public partial class ReelControllerScript : MonoBehaviour {
 
 			CheckTrailLightsFromStoppa();
 
-			// The trail-active check runs only once every step has been added. If the gap were
-			// negative it would never reach zero and the state would stay here.
-			if (addToTrail1 == 0)
+			// The trail-active check runs once every step has been added, or at once when the fixed
+			// pick of 9 lies behind a trail already at 10 or 11 and the gap is negative.
+			if (addToTrail1 <= 0)
 			{
 				CheckIfTrailActive();
 			}

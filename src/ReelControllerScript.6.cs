@@ -838,12 +838,11 @@ public partial class ReelControllerScript : MonoBehaviour {
 
         CheckNudgeUpOrDown();
 
-        // After this last pass, nudgesTotalToTarget holds the symbol-10 cost whichever symbol was
-        // chosen. CheckWinForNudges reads it as left here.
-        nudgesTotalToTarget = nudgesToWin_1 + nudgesToWin_2 + nudgesToWin_3;
-
-        if (nudgesTotalToTarget <= GameControllerScript.nudges)
+        // nudgesTotalToTarget takes the symbol-10 cost only when that fits, so it keeps the
+        // chosen symbol's cost for 9 or 10. CheckWinForNudges reads it as left here.
+        if (nudgesToWin_1 + nudgesToWin_2 + nudgesToWin_3 <= GameControllerScript.nudges)
         {
+            nudgesTotalToTarget = nudgesToWin_1 + nudgesToWin_2 + nudgesToWin_3;
             bestAutoNudge = winValue10;
             autoNudgeAmount = 10;
         }

@@ -324,12 +324,12 @@ public class SoundEffectsHelper : MonoBehaviour
 
     /// <summary>
     /// Toggles the global listener volume between silent and audible, so it mutes effects and music
-    /// together. Any nonzero volume, not just 100, counts as unmuted and is set to 0.
+    /// together. Any nonzero volume, not just 1, counts as unmuted and is set to 0.
     /// </summary>
     public void MuteSound()
     {
         if (AudioListener.volume == 0)
-            AudioListener.volume = 100;
+            AudioListener.volume = 1;
         else
             AudioListener.volume = 0;
     }

@@ -264,6 +264,13 @@ public class JobTests : SceneTest
         Assert.Equal("AddToTrailStoppa", State);
         Assert.True(WaitUntil(() => State != "AddToTrailStoppa", 3));
         Assert.Equal(picked, GameControllerScript.trail1);
+
+        // At 10 the fixed pick of 9 lies behind the trail: the trail stays and starts the feature.
+        GameControllerScript.trail1 = 10;
+        State = "TrailStoppa";
+        Run("wait 0.5", "start");
+        Assert.True(WaitUntil(() => State != "AddToTrailStoppa", 3));
+        Assert.Equal(("StartTrailAnim", 10), (State, GameControllerScript.trail1));
     }
 
     [Fact]
@@ -407,7 +414,7 @@ public class JobTests : SceneTest
         Run("sound on", "press MuteSound");
         Assert.Equal(0, AudioListener.volume);
         Run("press MuteSound");
-        Assert.NotEqual(0, AudioListener.volume);
+        Assert.Equal(1, AudioListener.volume);
 
         AudioSource nudgeMusic = GameObject.Find("NudgeMusic").GetComponent<AudioSource>();
         Run("press PlayNudgesMusic");
